@@ -170,7 +170,6 @@ namespace wfDALVORA
                 paramId.Value = _ide;
                 comm.Parameters.Add(paramId);
 
-                comm.Prepare();
                 comm.ExecuteNonQuery();
                 tran.Commit();
                 return true;
@@ -549,7 +548,6 @@ namespace wfDALVORA
                 comm.Parameters.Add(paramIdHor);
                 comm.Parameters.Add(paramfecha);
 
-                comm.Prepare();
                 comm.ExecuteNonQuery();
                 tran.Commit();
                 return true;
@@ -587,9 +585,7 @@ namespace wfDALVORA
                 comando.Parameters.AddWithValue("@nom", nombre);
                 comando.Parameters.AddWithValue("@pat", paterno);
                 comando.Parameters.AddWithValue("@mat", materno);
-                // The registration date goes in as short-date text in the current culture, so it
-                // only stores correctly if the server accepts that format.
-                comando.Parameters.AddWithValue("@fech", DateTime.Now.ToShortDateString());
+                comando.Parameters.AddWithValue("@fech", DateTime.Now.Date);
                 comando.Parameters.AddWithValue("@memtemsize", MemTemplate.Size);
                 conexion.Open();
                 comando.Prepare();
