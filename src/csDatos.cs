@@ -29,7 +29,7 @@ namespace wfDALVORA
             try
             {
                 string sql = "UPDATE empleado SET NOMBRE = @nombre,PATERNO = @paterno,MATERNO = @materno WHERE ID = @id;";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
                 MySqlCommand comando = new MySqlCommand(sql, conexion);
                 MySqlParameter paramNombre = new MySqlParameter("@nombre", MySqlDbType.VarChar);
                 MySqlParameter paramPaterno= new MySqlParameter("@paterno", MySqlDbType.VarChar);
@@ -71,7 +71,7 @@ namespace wfDALVORA
             try
             {
                 string sql = "UPDATE empleado SET NOMBRE = @nombre,PATERNO = @paterno,MATERNO = @materno,HUELLA = @img,BYTES = @bytes,SIZE = @size WHERE ID = @id;";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
                 MySqlCommand comando = new MySqlCommand(sql, conexion);
                 MySqlParameter paramNombre = new MySqlParameter("@nombre", MySqlDbType.VarChar);
                 MySqlParameter paramPaterno = new MySqlParameter("@paterno", MySqlDbType.VarChar);
@@ -119,7 +119,7 @@ namespace wfDALVORA
             try
             {
                 string sql = "update horario set nombre = @nombre ,hora_inicial = @ti ,hora_final = @tf where id = @id; ";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
                 MySqlCommand comando = new MySqlCommand(sql, conexion);
                 MySqlParameter paramNombre = new MySqlParameter("@nombre", MySqlDbType.VarChar);
                 MySqlParameter paramTI = new MySqlParameter("@ti", MySqlDbType.Time);
@@ -196,7 +196,7 @@ namespace wfDALVORA
             try
             {
                 string sql = "UPDATE empleado SET STATUS=0 WHERE ID = @id;";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
                 MySqlCommand comando = new MySqlCommand(sql, conexion);
                 MySqlParameter paramId = new MySqlParameter("@id", MySqlDbType.Int16);
                 paramId.Value = _id;
@@ -224,7 +224,7 @@ namespace wfDALVORA
             try
             {
                 string sql = "UPDATE horario SET STATUS=0 WHERE ID = @id;";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
                 MySqlCommand comando = new MySqlCommand(sql, conexion);
                 MySqlParameter paramId = new MySqlParameter("@id", MySqlDbType.Int16);
                 paramId.Value = _id;
@@ -253,7 +253,7 @@ namespace wfDALVORA
             string[] datos = new string[3];
 
             string sql = "select * from empleado where status = 1 and id = @idEmpleado;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
             MySqlParameter paramId = new MySqlParameter("@idEmpleado", MySqlDbType.Int16);
             paramId.Value = _id;
@@ -286,7 +286,7 @@ namespace wfDALVORA
         {
             DataTable dt = new DataTable();
             string sql = "select * from view_sel_empleadochecador where fecha=@fecha order by HORA desc;";
-            MySqlConnection conn = new MySqlConnection(cadena);
+            using MySqlConnection conn = new MySqlConnection(cadena);
             MySqlCommand comm = new MySqlCommand(sql, conn);
 
             MySqlParameter paramFecha = new MySqlParameter("@fecha", MySqlDbType.Date);
@@ -312,7 +312,7 @@ namespace wfDALVORA
         {
             DataTable dt = new DataTable();
             string sql = "select * from view_sel_entsalemphorario where id_empleado=@idEmp order by fecha desc;";
-            MySqlConnection conn = new MySqlConnection(cadena);
+            using MySqlConnection conn = new MySqlConnection(cadena);
             MySqlCommand comm = new MySqlCommand(sql, conn);
 
             MySqlParameter paramid = new MySqlParameter("@idEmp", MySqlDbType.Int16);
@@ -336,7 +336,7 @@ namespace wfDALVORA
             string[] datos = new string[3];
 
             string sql = "select * from horario where status = 1 and id = @idHorario;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
             MySqlParameter paramId = new MySqlParameter("@idHorario", MySqlDbType.Int16);
             paramId.Value = _id;
@@ -366,7 +366,7 @@ namespace wfDALVORA
         {
             DataTable dt = new DataTable();
             string sql = "select ID,BYTES from empleado where status = 1;";
-            MySqlConnection conn = new MySqlConnection(cadena);
+            using MySqlConnection conn = new MySqlConnection(cadena);
             MySqlCommand comm = new MySqlCommand(sql, conn);
 
 
@@ -387,7 +387,7 @@ namespace wfDALVORA
             byte[] img = null;
 
             string sql = "select * from empleado where status = 1 and id = @idEmpleado;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
             MySqlParameter paramId = new MySqlParameter("@idEmpleado", MySqlDbType.Int16);
             paramId.Value = _value;
@@ -415,7 +415,7 @@ namespace wfDALVORA
         {
             AutoCompleteStringCollection autocomplete = new AutoCompleteStringCollection();
             string sql = "select * from empleado where status = 1;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
             conexion.Open();
             MySqlDataReader reader = comando.ExecuteReader();
@@ -443,7 +443,7 @@ namespace wfDALVORA
         {
             List<Empleado> empleados = new List<Empleado>();
             string sql = "select * from empleado where status = 1;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
 
             conexion.Open();
@@ -470,7 +470,7 @@ namespace wfDALVORA
         {
             List<Empleado> empleados = new List<Empleado>();
             string sql = "select * from empleado where status = 1 and ID_ASIGNACION=@id;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
             MySqlParameter paramId = new MySqlParameter("@id", MySqlDbType.Int16);
             paramId.Value = _id;
@@ -500,7 +500,7 @@ namespace wfDALVORA
         {
             List<Horario> horarios = new List<Horario>();
             string sql = "select * from horario where status = 1;";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
 
             conexion.Open();
@@ -573,7 +573,7 @@ namespace wfDALVORA
             {
                 string sql = "insert into empleado(nombre,paterno,materno, status, fecha_alta,huella,bytes,size) " +
                             "values(@nom,@pat,@mat,1, @fech, @UserImage, @bytes,@memtemsize);";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
 
                 MySqlParameter paramUserImageFP = new MySqlParameter("@UserImage", MySqlDbType.LongBlob, data.Length);
                 MySqlParameter paramBytes = new MySqlParameter("@bytes", MySqlDbType.MediumBlob, MemTemplate.Bytes.Count());
@@ -607,7 +607,7 @@ namespace wfDALVORA
         internal void RegistrarEntradaSalida(int _idUsua, string _fecha, string _hora)
         {
             string sql = "INSERT INTO checar (ID_EMPLEADO,HORA,FECHA)VALUES(@idus, @hora, @fecha); ";
-            MySqlConnection conexion = new MySqlConnection(cadena);
+            using MySqlConnection conexion = new MySqlConnection(cadena);
 
             MySqlParameter paramIdUsuario = new MySqlParameter("@idus", MySqlDbType.Int16);
             MySqlParameter paramFecha = new MySqlParameter("@fecha", MySqlDbType.Date);
@@ -628,16 +628,16 @@ namespace wfDALVORA
         }
 
         /// <summary>
-        /// Creates an active shift. Any exception is swallowed and nothing is returned, so the
-        /// caller cannot tell whether the insert succeeded.
+        /// Creates an active shift. Returns false on any failure, such as a date that does not
+        /// parse or a database error.
         /// </summary>
-        internal void RegistrarHorario(string _nombre, TimeSpan _tiempoInicial, TimeSpan _tiempoFinal, string _fecha)
+        internal bool RegistrarHorario(string _nombre, TimeSpan _tiempoInicial, TimeSpan _tiempoFinal, string _fecha)
         {
             try
             {
                 string sql = "insert into horario(nombre,hora_inicial,hora_final, status, fecha_alta) " +
                                 "values(@nombre,@tiempoInicial,@tiempoFinal,1,@fecha);";
-                MySqlConnection conexion = new MySqlConnection(cadena);
+                using MySqlConnection conexion = new MySqlConnection(cadena);
 
                 MySqlCommand comando = new MySqlCommand(sql, conexion);
                 MySqlParameter paramNombre = new MySqlParameter("@nombre",MySqlDbType.VarChar);
@@ -658,10 +658,11 @@ namespace wfDALVORA
                 comando.Prepare();
                 comando.ExecuteReader();
                 conexion.Close();
+                return true;
             }
             catch (Exception)
             {
-
+                return false;
             }
         }
     }

@@ -29,7 +29,7 @@ namespace wfDALVORA.Tests
 
         private int RegistrarHorario()
         {
-            datos.RegistrarHorario(nombre, new TimeSpan(8, 0, 0), new TimeSpan(16, 0, 0), "2026-12-13");
+            Assert.True(datos.RegistrarHorario(nombre, new TimeSpan(8, 0, 0), new TimeSpan(16, 0, 0), "2026-12-13"));
             return datos.GetListaHorarios().Single(h => h.Nombre == nombre).Id;
         }
 
@@ -87,6 +87,8 @@ namespace wfDALVORA.Tests
         public void RegistrarHorarioLoDejaEnLaLista()
         {
             Assert.True(RegistrarHorario() > 0);
+            Assert.False(datos.RegistrarHorario(nombre + "x", new TimeSpan(8, 0, 0), new TimeSpan(16, 0, 0), "mañana"));
+            Assert.DoesNotContain(datos.GetListaHorarios(), h => h.Nombre == nombre + "x");
         }
 
         [Fact]
