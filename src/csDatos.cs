@@ -382,7 +382,7 @@ namespace wfDALVORA
         /// Fingerprint image of an active employee, or null if there is none. The cast throws if
         /// the HUELLA column holds DBNull.
         /// </summary>
-        internal byte[] GetImgHuella(int _value)
+        internal byte[] GetImgHuella(int _id)
         {
             byte[] img = null;
 
@@ -390,7 +390,7 @@ namespace wfDALVORA
             using MySqlConnection conexion = new MySqlConnection(cadena);
             MySqlCommand comando = new MySqlCommand(sql, conexion);
             MySqlParameter paramId = new MySqlParameter("@idEmpleado", MySqlDbType.Int16);
-            paramId.Value = _value;
+            paramId.Value = _id;
             comando.Parameters.Add(paramId);
             conexion.Open();
             comando.Prepare();
